@@ -11,7 +11,7 @@ namespace UnityEngine {
 	public class Object {
 		public string name;
 		internal virtual bool gone { get { return false; } }
-		static List<KeyValuePair<GameObject, float>> delayed = new List<KeyValuePair<GameObject, float>> ();
+		static List<KeyValuePair<Object, float>> delayed = new List<KeyValuePair<Object, float>> ();
 
 		public static implicit operator bool (Object o) {
 			return o != null && !o.gone;
@@ -24,11 +24,10 @@ namespace UnityEngine {
 			}
 		}
 		public static void Destroy (Object obj, float t) {
-			delayed.Add (new KeyValuePair<GameObject, float> (obj as GameObject, t));
+			delayed.Add (new KeyValuePair<Object, float> (obj, Time.time + t));
 		}
 		internal static void RunDelayed () {
-			delayed = delayed.Select (d => new KeyValuePair<GameObject, float> (d.Key, d.Value - Time.deltaTime)).ToList ();
-			foreach (var d in delayed.Where (d => d.Value <= 0).ToList ()) {
+			foreach (var d in delayed.Where (d => d.Value <= Time.time).ToList ()) {
 				Destroy (d.Key);
 				delayed.Remove (d);
 			}
@@ -258,6 +257,7 @@ namespace UnityEngine {
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
 		public static float deltaTime { get; private set; }
+		public static float time { get; private set; }
 
 		/// <summary>
 		/// One frame of step seconds: Start once, FixedUpdate while time runs, Update, then the
@@ -265,6 +265,7 @@ namespace UnityEngine {
 		/// </summary>
 		public static void Step (float step) {
 			deltaTime = step * timeScale;
+			time += deltaTime;
 			List<GameObject> objects = GameObject.all.ToList ();
 			foreach (GameObject o in objects.Where (o => !o.started && o.activeSelf)) {
 				o.started = true;
