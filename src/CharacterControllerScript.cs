@@ -78,9 +78,8 @@ public class CharacterControllerScript : MonoBehaviour {
 		img.transform.localScale = new Vector3 (amount, 1, 1);
 		// Drain is 7 per second times HPspeed. From 100 that takes about 14 seconds at HPspeed 1.
 		HP -= Time.deltaTime * 7 * HPspeed;
-		// A restart fires once health rounds to 1. With the drain above, that happens at roughly
-		// HP 0.5 to 1.5.
-		if (Mathf.RoundToInt(HP) == 1) {
+		// A restart fires once health rounds to 1 or below, so a large drain cannot step past it.
+		if (Mathf.RoundToInt(HP) <= 1) {
 			SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
 		}
 		// Every eighth Start resets the count and freezes time before trying to show an ad.

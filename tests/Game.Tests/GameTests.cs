@@ -69,6 +69,11 @@ public class GameTests {
 		Play ("wait 0.2");
 		Assert.NotSame (first, Cat);
 		Assert.True (Cat.HP > 99);
+		// A drain of more than one point a frame steps over HP 1 and must still restart.
+		first = Cat;
+		first.HPspeed = 20;
+		Play ("hit Cat Milk", "wait 1");
+		Assert.NotSame (first, Cat);
 	}
 
 	[Fact]
