@@ -35,13 +35,13 @@ public class CharacterControllerScript : MonoBehaviour {
 	/// <summary>
 	/// Static, so it survives scene reloads and counts Start calls across every level load.
 	/// </summary>
-	static int Five = 0;
+	static int levelStarts = 0;
 	void Start()
 	{
 		anim = GetComponent<Animator>();
 		// Health shown as a fraction of this value. With HP 100, HP 50 gives a bar scale of 0.5.
 		startHP = HP;
-		Five++;
+		levelStarts++;
 		if (Advertisement.isSupported) {
 			Advertisement.Initialize ("YOUR_UNITY_ADS_GAME_ID", false);
 		} else {
@@ -83,8 +83,8 @@ public class CharacterControllerScript : MonoBehaviour {
 			SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
 		}
 		// Every eighth Start resets the count and freezes time before trying to show an ad.
-		if (Five == 8) {
-			Five = 0;
+		if (levelStarts == 8) {
+			levelStarts = 0;
 			Time.timeScale = 0;
 			if (Advertisement.IsReady ())
 				Advertisement.Show ();
@@ -134,7 +134,7 @@ public class CharacterControllerScript : MonoBehaviour {
 		// Level goal: hides the touch controls, shows Winner and zeroes movement and drain so the
 		// cat freezes.
 		if (other.tag == "Milk2") {
-			Five = 0;
+			levelStarts = 0;
 			other.gameObject.SetActive (false);
 			Winner.SetActive (true);
 			TRight.SetActive(false);

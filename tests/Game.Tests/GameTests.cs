@@ -12,7 +12,7 @@ public class GameTests {
 
 	public GameTests () {
 		// As in a new game process: no level start counted yet towards the next ad.
-		typeof (CharacterControllerScript).GetField ("Five", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, 0);
+		typeof (CharacterControllerScript).GetField ("levelStarts", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, 0);
 	}
 
 	string Play (params string[] lines) {
