@@ -89,20 +89,20 @@ public class CharacterControllerScript : MonoBehaviour {
 			if (Advertisement.IsReady ())
 				Advertisement.Show ();
 		}
-		AudioSource boom = GetComponent<AudioSource> ();
-		if (move > 0f && !boom.isPlaying) {
-			boom.Play ();
+		AudioSource footsteps = GetComponent<AudioSource> ();
+		if (move > 0f && !footsteps.isPlaying) {
+			footsteps.Play ();
 		}
-		if (move < 0f && !boom.isPlaying) {
-			boom.Play ();
+		if (move < 0f && !footsteps.isPlaying) {
+			footsteps.Play ();
 		}
-		if (move == 0f && boom.isPlaying) {
-			boom.Stop ();
+		if (move == 0f && footsteps.isPlaying) {
+			footsteps.Stop ();
 		}
 		// Footsteps stop whenever the cat is airborne, even while input is held.
 		if (!isGrounded) {
 			
-			boom.Stop ();
+			footsteps.Stop ();
 		}
 
 	}
