@@ -10,10 +10,10 @@ public class ObjCheck : MonoBehaviour {
 	void Update () {
 		// This check repeats every frame until the reload happens.
 		if (!obj)
-			StartCoroutine (Example ());
+			StartCoroutine (ReloadAfterDelay ());
 	}
 
-	IEnumerator Example () {
+	IEnumerator ReloadAfterDelay () {
 		yield return new WaitForSeconds (0.7f);
 		SceneManager.LoadScene (SceneManager.GetActiveScene ().buildIndex);
 
