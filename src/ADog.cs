@@ -38,7 +38,7 @@ public class ADog : MonoBehaviour {
 			// Zeroing Speed halts motion for the rest of this frame before the object is
 			// destroyed.
 			Speed = Speed * 0;
-			Woof.gameObject.SetActive (true);
+			Woof.SetActive (true);
 			Destroy (gameObject);
 		}
 	}

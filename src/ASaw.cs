@@ -29,7 +29,7 @@ public class ASaw : MonoBehaviour {
 			Destroy (obj);
 			// Unlike the dog, the saw stays in the scene, stopped, after hitting the player.
 			Speed = Speed * 0;
-			Censured.gameObject.SetActive(true);
+			Censured.SetActive(true);
 			
 		}
 	}

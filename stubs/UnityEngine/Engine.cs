@@ -43,7 +43,6 @@ namespace UnityEngine {
 		public int layer;
 		public bool activeSelf { get; private set; }
 		public Transform transform { get; private set; }
-		public GameObject gameObject { get { return this; } }
 		internal override bool gone { get { return destroyed; } }
 
 		public GameObject (string name) {
