@@ -133,8 +133,8 @@ public class InMenu : MonoBehaviour {
 		Application.OpenURL ("https://play.google.com/store/apps/details?id=com.examplestudio.game");
 	}
 	/// <summary>
-	/// Checkpoints are saved only on the even levels. Odd-level handlers load the next odd level
-	/// without saving.
+	/// Checkpoints are saved only on the even levels. Handlers named for an even level load the
+	/// next, odd level without saving.
 	/// </summary>
 	public void Meow () {
 		loadCat = 2;
